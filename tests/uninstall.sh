@@ -8,9 +8,12 @@ mkdir -p "$common" "$appdata" && touch "$common/file" "$appdata/file"
 passed=0 failed=0
 
 check() { # name, expected exit code, how many of the two folders should stay
-  (cd "$home" && HOME="$home" mono "$exe") &
+  (cd "$home" && HOME="$home" exec timeout 60 mono "$exe") &
   pid=$!
-  timeout 30 xdotool search --sync --name "PANTONE ColorBoard Uninstall" >/dev/null && xdotool key Return || kill $pid
+  while kill -0 $pid 2>/dev/null; do # a key pressed before the box takes focus is lost, so press until it closes
+    xdotool search --name "PANTONE ColorBoard Uninstall" >/dev/null && xdotool key Return
+    sleep 1
+  done
   wait $pid
   code=$?
   left=$(ls -d "$common" "$appdata" 2>/dev/null | wc -l)
